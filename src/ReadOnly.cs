@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no data or logic; it only tags fields such as privacyLink.
+/// </summary>
+public class ReadOnly : PropertyAttribute {}
