@@ -248,3 +248,7 @@ public class AdmobGDPRManager : MonoBehaviour
         }
     }
 }
+
+public enum AdsStatus { Show, Hide }
+
+public enum ApplovinStatus { Enabled, Disabled }
