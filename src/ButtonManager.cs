@@ -30,13 +30,13 @@ public class ButtonManager : MonoBehaviour
 
     public void Hint()
     {
-        if (PrefManager.Hints > 0 && !UnityEngine.Object.FindObjectOfType<GamePlayManager>().hint_used)
+        if (PrefManager.Hints > 0 && !FindObjectOfType<GamePlayManager>().hint_used)
         {
             PrefManager.Hints--;
             HintManager.instance.UpdateHintText();
-            UnityEngine.Object.FindObjectOfType<GamePlayManager>().ShowHint();
+            FindObjectOfType<GamePlayManager>().ShowHint();
         }
-        else if (PrefManager.Hints <= 0 && !UnityEngine.Object.FindObjectOfType<GamePlayManager>().hint_used)
+        else if (PrefManager.Hints <= 0 && !FindObjectOfType<GamePlayManager>().hint_used)
         {
             // Only reached with no hints left and none used this level; a hint already used blocks
             // both the paid hint and the video.
@@ -54,7 +54,7 @@ public class ButtonManager : MonoBehaviour
     public void Close()
     {
         // Hides the parent, so this button must sit directly inside the panel it closes.
-        this.transform.parent.gameObject.SetActive(false);
+        transform.parent.gameObject.SetActive(false);
     }
 	public void RateUs()
 	{
