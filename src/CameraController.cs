@@ -24,8 +24,7 @@ public class CameraController : MonoBehaviour
         // Replaces any Inspector value; the first child must be the background.
         Bg = transform.GetChild(0).gameObject;
         // Height over width, so portrait gives values above 1.
-        float globalRatio = (float)Screen.height /
-        (float)Screen.width;
+        float globalRatio = (float)Screen.height / Screen.width;
 
         // Ratios not listed keep size 5 and the background's scale as it is.
         GetComponent<Camera>().orthographicSize = 5.0f;
