@@ -181,8 +181,7 @@ public class AdmobGDPRManager : MonoBehaviour
 
     public void ShowInterstitial()
     {
-        if (adsStatus == AdsStatus.Show && 
-            AdmobGDPRManager.RemoveAds == 0)
+        if (adsStatus == AdsStatus.Show && RemoveAds == 0)
         {
             Debug.Log("Show Interstitial Request Send");
             if (applovin_status == ApplovinStatus.Enabled)
@@ -205,7 +204,7 @@ public class AdmobGDPRManager : MonoBehaviour
     }
     #endregion
 
-    #region INeterstital Video
+    #region Interstitial Video
     public void CreateVideoAds()
     {
         if(adsStatus == AdsStatus.Show && RemoveAds == 0)
