@@ -55,7 +55,7 @@ public class AdmobGDPRManager : MonoBehaviour
     /// <summary>
     /// 0 means the consent form was never answered. Both answers store 1.
     /// </summary>
-    public static int SetUserConsent
+    public static int UserConsentSet
     {
         get { return PlayerPrefs.GetInt("UserConsentSet", 0); }
         set { PlayerPrefs.SetInt("UserConsentSet", value); PlayerPrefs.Save(); }
@@ -91,13 +91,13 @@ public class AdmobGDPRManager : MonoBehaviour
 
         // The banner request fires at 0.5 s, so the 1 s wait comes after it. Otherwise the form
         // stays up and OnYes or OnNO loads the menu.
-        if (SetUserConsent == 1)
+        if (UserConsentSet == 1)
         {
             yield return new WaitForSeconds(1);
             ShowBanner();
             SceneManager.LoadScene("MainMenu");
         }
-        else if(SetUserConsent == 0)
+        else if(UserConsentSet == 0)
         {
             consentform.SetActive(true);
         }
@@ -134,7 +134,7 @@ public class AdmobGDPRManager : MonoBehaviour
 
     public void OnYes()
     {
-        SetUserConsent = 1;
+        UserConsentSet = 1;
         UserConsentChoice = 0;
         ShowBanner();
         SceneManager.LoadScene("MainMenu");
@@ -142,7 +142,7 @@ public class AdmobGDPRManager : MonoBehaviour
 
     public void OnNO()
     {
-        SetUserConsent = 1;
+        UserConsentSet = 1;
         UserConsentChoice = 1;
         ShowBanner();
         SceneManager.LoadScene("MainMenu");

@@ -90,7 +90,7 @@ public class GameTests
         Start();
         Assert.NotNull(GameObject.Find("ConsentForm"));
         Do("Managers OnNO; Buttons Home");
-        Assert.Equal((1, 1, "MainMenu"), (AdmobGDPRManager.SetUserConsent, AdmobGDPRManager.UserConsentChoice, Scene));
+        Assert.Equal((1, 1, "MainMenu"), (AdmobGDPRManager.UserConsentSet, AdmobGDPRManager.UserConsentChoice, Scene));
         Start("wait 0.5", newInstall: false);
         Assert.Equal((null, "Consent"), (GameObject.Find("ConsentForm"), Scene));
         Do("wait 0.5");
